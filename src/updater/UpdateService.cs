@@ -11,7 +11,7 @@ namespace CalreLio.Updater
 {
     public static class UpdateService
     {
-        public const string SiteUrl = "https://vendor-site.example";
+        public static string SiteUrl => Environment.GetEnvironmentVariable("CALRELIO_SITE_URL") ?? "https://vendor-site.example";
         private const int ConnectTimeoutMs = 20000;
         private const int ReadTimeoutMs = 30000;
         public const int MaxAttempts = 3;
