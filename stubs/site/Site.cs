@@ -15,7 +15,8 @@ namespace CalreLio.Stubs
     public sealed class Site : IDisposable
     {
         readonly HttpListener _listener = new HttpListener();
-        readonly string _version, _installer, _notesEn, _notesHe;
+        readonly string _version, _sha256, _notesEn, _notesHe;
+        readonly byte[] _bytes;
         readonly string _legalDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "legal");
 
         // site.exe --port 8765 --version 1.2.4 --installer FILE [--notes-en TEXT] [--notes-he TEXT]
@@ -37,7 +38,10 @@ namespace CalreLio.Stubs
         public Site(int port, string version, string installer, string notesEn, string notesHe)
         {
             _version = version;
-            _installer = installer;
+            // read and hashed once: every check and download serves the same file
+            _bytes = File.ReadAllBytes(installer);
+            using (var sha256 = SHA256.Create())
+                _sha256 = BitConverter.ToString(sha256.ComputeHash(_bytes)).Replace("-", "").ToLowerInvariant();
             _notesEn = notesEn;
             _notesHe = notesHe;
             _listener.Prefixes.Add("http://localhost:" + port + "/");
@@ -94,16 +98,12 @@ namespace CalreLio.Stubs
 
         Dictionary<string, object> Release()
         {
-            byte[] bytes = File.ReadAllBytes(_installer);
-            string sha;
-            using (var sha256 = SHA256.Create())
-                sha = BitConverter.ToString(sha256.ComputeHash(bytes)).Replace("-", "").ToLowerInvariant();
             return new Dictionary<string, object>
             {
                 { "version", _version },
                 { "url", InstallerPath },
-                { "sha256", sha },
-                { "size", bytes.LongLength },
+                { "sha256", _sha256 },
+                { "size", _bytes.LongLength },
                 { "notes_he", _notesHe },
                 { "notes_en", _notesEn },
             };
@@ -112,19 +112,18 @@ namespace CalreLio.Stubs
         // A "Range: bytes=N-" request gets the rest of the file, as a resumed download asks.
         void Installer(HttpListenerContext ctx)
         {
-            byte[] bytes = File.ReadAllBytes(_installer);
             string range = ctx.Request.Headers["Range"] ?? "";
             long from;
             if (range.StartsWith("bytes=") && range.EndsWith("-")
-                && long.TryParse(range.Substring(6, range.Length - 7), out from) && from < bytes.Length)
+                && long.TryParse(range.Substring(6, range.Length - 7), out from) && from < _bytes.Length)
             {
                 ctx.Response.StatusCode = 206;
-                ctx.Response.AddHeader("Content-Range", "bytes " + from + "-" + (bytes.Length - 1) + "/" + bytes.Length);
+                ctx.Response.AddHeader("Content-Range", "bytes " + from + "-" + (_bytes.Length - 1) + "/" + _bytes.Length);
             }
             else from = 0;
             ctx.Response.ContentType = "application/octet-stream";
-            ctx.Response.ContentLength64 = bytes.Length - from;
-            ctx.Response.OutputStream.Write(bytes, (int)from, (int)(bytes.Length - from));
+            ctx.Response.ContentLength64 = _bytes.Length - from;
+            ctx.Response.OutputStream.Write(_bytes, (int)from, (int)(_bytes.Length - from));
         }
 
         // legal/DOC.LANG.txt: the first line is the title, the rest the body.
