@@ -750,7 +750,7 @@ namespace CalreLio.Updater
 
         async Task RunAsync()
         {
-            if (_info == null) { await CheckAsync(); if (_info == null) return; }
+            if (_info == null) { await CheckAsync(); return; }
 
             _error = "";
             _cts?.Dispose();

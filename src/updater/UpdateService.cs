@@ -114,8 +114,9 @@ namespace CalreLio.Updater
             string dir = Path.Combine(Path.GetTempPath(), "calrelio-update");
             Directory.CreateDirectory(dir);
             string dest = Path.Combine(dir, "CalreLio-Setup-" + info.Version + ".exe");
-            // a partial larger than the release is garbage to resume from
-            if (File.Exists(dest) && info.Size > 0 && new FileInfo(dest).Length > info.Size)
+            // a partial larger than the release is garbage to resume from, and one
+            // with the release size unknown can't be told from a complete file
+            if (File.Exists(dest) && (info.Size <= 0 || new FileInfo(dest).Length > info.Size))
             {
                 try { File.Delete(dest); } catch { }
             }

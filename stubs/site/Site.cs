@@ -109,7 +109,8 @@ namespace CalreLio.Stubs
             };
         }
 
-        // A "Range: bytes=N-" request gets the rest of the file, as a resumed download asks.
+        // A "Range: bytes=N-" request gets the rest of the file, as a resumed download asks;
+        // one it can't serve gets 416, as from a real server.
         void Installer(HttpListenerContext ctx)
         {
             string range = ctx.Request.Headers["Range"] ?? "";
@@ -119,6 +120,12 @@ namespace CalreLio.Stubs
             {
                 ctx.Response.StatusCode = 206;
                 ctx.Response.AddHeader("Content-Range", "bytes " + from + "-" + (_bytes.Length - 1) + "/" + _bytes.Length);
+            }
+            else if (range != "")
+            {
+                ctx.Response.StatusCode = 416;
+                ctx.Response.AddHeader("Content-Range", "bytes */" + _bytes.Length);
+                return;
             }
             else from = 0;
             ctx.Response.ContentType = "application/octet-stream";

@@ -117,6 +117,11 @@ namespace CalreLio.Updater.Tests
             File.WriteAllBytes(Dest, new byte[_bytes.Length + 10]);
             await UpdateService.DownloadAsync(info, (got, total) => { }, null, CancellationToken.None);
             Assert.Equal(_bytes, File.ReadAllBytes(Dest));
+
+            // a complete installer from an earlier run, with the release size unknown
+            info.Size = 0;
+            await UpdateService.DownloadAsync(info, (got, total) => { }, null, CancellationToken.None);
+            Assert.Equal(_bytes, File.ReadAllBytes(Dest));
         }
 
         [Fact]
