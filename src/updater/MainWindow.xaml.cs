@@ -26,7 +26,7 @@ namespace CalreLio.Updater
         ReleaseInfo _info;
         CancellationTokenSource _cts;
         string _error = "";
-        string MessageHintOverride;
+        string _messageHintOverride;
 
         enum Step { Checking, Confirm, UpToDate, Download, Verify, Install, Done, Failed }
         Step _step;
@@ -637,10 +637,10 @@ namespace CalreLio.Updater
                 var code = "err_" + u.Code;
                 _error = _s[code] == code ? _s["err_unknown"] : _s[code];
                 _step = Step.Failed;
-                MessageHintOverride = _s["err_check"];
+                _messageHintOverride = _s["err_check"];
             }
             Render();
-            if (MessageHintOverride != null) { MessageHint.Text = MessageHintOverride; MessageHintOverride = null; }
+            if (_messageHintOverride != null) { MessageHint.Text = _messageHintOverride; _messageHintOverride = null; }
         }
 
         static string NextVersion(string v)
