@@ -875,8 +875,8 @@ namespace CalreLio.Updater
             dlg.Show();
             try
             {
-                var (he, en) = await UpdateService.LegalAsync(doc, _opt.Lang);
-                dlg.SetContent(he, en);
+                var (title, body) = await UpdateService.LegalAsync(doc, _opt.Lang);
+                dlg.SetContent(title, body);
             }
             catch { dlg.SetError(); }
         }
