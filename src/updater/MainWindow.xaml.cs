@@ -678,8 +678,8 @@ namespace CalreLio.Updater
                 if (_opt.DemoFail == "retry")
                 {
                     // Retries announced as they happen, then a clean finish.
-                    for (var at = 2; at <= 3; at++) { OnRetry(at); await Nap(1600); }
-                    for (var i = 18; i <= 40; i++)
+                    for (var at = 2; at <= UpdateService.MaxAttempts; at++) { OnRetry(at); await Nap(1600); }
+                    for (var i = stopAt + 1; i <= 40; i++)
                     {
                         await Nap(70);
                         downloadPct(i * 100.0 / 40);
@@ -851,7 +851,7 @@ namespace CalreLio.Updater
 
         void OnRetry(int attempt)
         {
-            Dispatcher.Invoke(() => StatusText.Text = string.Format(_s["st_retry"], attempt, 3));
+            Dispatcher.Invoke(() => StatusText.Text = string.Format(_s["st_retry"], attempt, UpdateService.MaxAttempts));
         }
 
         void Fail()
