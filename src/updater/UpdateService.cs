@@ -60,7 +60,7 @@ namespace CalreLio.Updater
             return new WebClient
             {
                 Headers = { { "User-Agent", "CalreLio-Updater" }, { "Cache-Control", "no-cache" } },
-                Encoding = System.Text.Encoding.UTF8
+                Encoding = Encoding.UTF8
             };
         }
 
@@ -164,7 +164,7 @@ namespace CalreLio.Updater
                             // the read against a timeout instead of hanging forever
                             Task<int> read = input.ReadAsync(buffer, 0, buffer.Length, ct);
                             if (await Task.WhenAny(read, Task.Delay(ReadTimeoutMs, ct)) != read)
-                                throw new System.Net.WebException("read stalled", System.Net.WebExceptionStatus.Timeout);
+                                throw new WebException("read stalled", WebExceptionStatus.Timeout);
                             int n = await read;
                             if (n <= 0) break;
                             await output.WriteAsync(buffer, 0, n, ct);
@@ -175,8 +175,8 @@ namespace CalreLio.Updater
                 }
                 long have = new FileInfo(dest).Length;
                 if (info.Size > 0 && have < info.Size)
-                    throw new System.Net.WebException("incomplete (" + have + "/" + info.Size + ")",
-                                                      System.Net.WebExceptionStatus.ConnectionClosed);
+                    throw new WebException("incomplete (" + have + "/" + info.Size + ")",
+                                           WebExceptionStatus.ConnectionClosed);
                 return true;
             }, onRetry, ct);
             return dest;
@@ -282,7 +282,7 @@ namespace CalreLio.Updater
         {
             try
             {
-                if (!System.IO.File.Exists(exePath)) return "";
+                if (!File.Exists(exePath)) return "";
                 var fv = FileVersionInfo.GetVersionInfo(exePath);
                 var v = (fv.ProductVersion ?? fv.FileVersion ?? "").Trim();
                 var part = v.Split('.');                 // fold the .0 build field
