@@ -260,8 +260,7 @@ namespace CalreLio.Updater
             foreach (var doc in Docs)
             {
                 var b = new Button { Content = _s["doc_" + doc], Style = (Style)FindResource("LinkButton") };
-                var captured = doc;
-                b.Click += (_, __) => ShowLegal(captured);
+                b.Click += (_, __) => ShowLegal(doc);
                 LegalLinks.Children.Add(b);
             }
         }
